@@ -6,8 +6,6 @@ using GTA.Native;
 using Phone_Cheats;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class NoticeTests
 {
     public NoticeTests()
