@@ -24,6 +24,7 @@ public class CheatTests
     {
         Function.Calls.Clear();
         Host.Dial(phone, number);
+        phone.RaiseTick();
         return (string)Function.Calls.FirstOrDefault(c => c.Key == Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME).Value?[0];
     }
 

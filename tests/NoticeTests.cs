@@ -11,8 +11,7 @@ public class NoticeTests
     public NoticeTests()
     {
         Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-        Game.Player = new Player { Character = new Ped() };
-        Function.Calls.Clear();
+        Host.Load();
     }
 
     [Fact]

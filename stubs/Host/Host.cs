@@ -33,7 +33,6 @@ public static class Host
     {
         Game.UserInput = number;
         script.RaiseKeyDown(Keys.F9);
-        script.RaiseTick();
     }
 
     public static string Describe()
@@ -56,6 +55,7 @@ public static class Host
         string line;
         while ((line = Console.ReadLine()) != null)
         {
+            Function.Calls.Clear();
             if (line == "enter")
             {
                 player.CurrentVehicle = World.Vehicles.OrderBy(v => v.Position.DistanceTo(player.Position)).First();
@@ -65,15 +65,11 @@ public static class Host
                 player.Position = player.Position;
                 player.CurrentVehicle = null;
             }
-            Function.Calls.Clear();
-            if (line == "enter" || line == "exit")
-            {
-                script.RaiseTick();
-            }
             else
             {
                 Dial(script, line);
             }
+            script.RaiseTick();
             Console.WriteLine($"> {line}");
             foreach (var call in Function.Calls)
             {
