@@ -25,12 +25,13 @@ namespace Phone_Cheats
                 return;
             }
             Ped player = Game.Player.Character;
+            Vector3 ahead = player.Position + player.ForwardVector * 5f;
             // "1999" and a word spelt on the phone keypad. An unknown number or a cancelled input does nothing.
             switch (Game.GetUserInput(12))
             {
                 case "19997842433": Scripts.CommitSuicide(); break;
-                case "199974466": Scripts.SpawnVehicle(VehicleHash.Rhino, player.Position + player.ForwardVector * 5f); break;
-                case "199949372": Scripts.SpawnVehicle(VehicleHash.Hydra, player.Position + player.ForwardVector * 5f); break;
+                case "199974466": Scripts.SpawnVehicle(VehicleHash.Rhino, ahead); break;
+                case "199949372": Scripts.SpawnVehicle(VehicleHash.Hydra, ahead); break;
                 case "199925225688": Scripts.Blackout(); break;
                 case "199946667825": Scripts.infinitehealth(); break;
                 case "1999432584": Scripts.maxhealth(); break;
