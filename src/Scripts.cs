@@ -231,7 +231,7 @@ namespace Phone_Cheats
         public static void Money()
         {
             //adds 250k
-            Game.Player.Character.Money += 250000;
+            Game.Player.Money += 250000;
             textboxTop("Cheat Activated");
         }
 

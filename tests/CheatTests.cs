@@ -149,9 +149,9 @@ public class CheatTests
     [Fact]
     public void MoneyAdds250000()
     {
-        player.Money = 1;
+        Game.Player.Money = 1;
         Dial("199966639");
-        Assert.Equal(250001, player.Money);
+        Assert.Equal(250001, Game.Player.Money);
     }
 
     [Fact]

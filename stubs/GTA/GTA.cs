@@ -52,6 +52,7 @@ namespace GTA
     public class Player
     {
         public Ped Character;
+        public int Money; // the character's account balance, not the cash that the ped carries
     }
 
     public class Entity
@@ -74,7 +75,7 @@ namespace GTA
 
     public class Ped : Entity
     {
-        public int Armor, Money;
+        public int Armor;
         public bool IsBulletProof, IsCollisionProof, IsExplosionProof, IsFireProof, IsMeleeProof;
         public Vector3 ForwardVector = new Vector3(0f, 1f, 0f);
         public Vehicle CurrentVehicle;

@@ -40,7 +40,7 @@ public static class Host
         string Of(Entity e) => $"{e.Position} health {e.Health}{(e.IsVisible ? "" : " hidden")}";
         Ped player = Game.Player.Character;
         return $"world: weather {World.Weather}, blackout {World.Blackout}, time scale {Game.TimeScale}\n" +
-            $"player: {Of(player)} armor {player.Armor} money {player.Money} weapons {player.Weapons.Ammo.Count}" +
+            $"player: {Of(player)} armor {player.Armor} money {Game.Player.Money} weapons {player.Weapons.Ammo.Count}" +
             $" proof {player.IsBulletProof}/{player.IsCollisionProof}/{player.IsExplosionProof}/{player.IsFireProof}" +
             $"/{player.IsMeleeProof}" + (player.IsInVehicle() ? $" in vehicle {World.Vehicles.IndexOf(player.CurrentVehicle)}" : "") +
             string.Concat(World.Vehicles.Select((v, i) => $"\nvehicle {i} {v.Model}: {Of(v)}{(v.IsPersistent ? "" : " released")}")) +
