@@ -46,7 +46,7 @@ namespace Phone_Cheats
                 case "1999359227": Scripts.FlyingCars(); break;
                 case "199966639": Scripts.Money(); break;
                 case "199944678227": Scripts.InvisibleCars(); break;
-                case "1999428363": Scripts.aphy(); break;
+                case "1999428363": Scripts.AllPedsHateYou(); break;
                 case "19997468": Scripts.pfeo(); break;
                 case "199976237243": Scripts.Aggressive(); break;
                 case "19994867": Scripts.GiveAllWeapons(); break;

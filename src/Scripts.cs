@@ -250,7 +250,7 @@ namespace Phone_Cheats
             }
         }
 
-        public static void aphy()
+        public static void AllPedsHateYou()
         {
             // Make All Peds attack you
             if (allpedshateyou == false)
