@@ -47,7 +47,7 @@ namespace Phone_Cheats
                 case "199966639": Scripts.Money(); break;
                 case "199944678227": Scripts.InvisibleCars(); break;
                 case "1999428363": Scripts.AllPedsHateYou(); break;
-                case "19997468": Scripts.pfeo(); break;
+                case "19997468": Scripts.PedsFightEachOther(); break;
                 case "199976237243": Scripts.Aggressive(); break;
                 case "19994867": Scripts.GiveAllWeapons(); break;
             }
@@ -79,7 +79,7 @@ namespace Phone_Cheats
                     Function.Call(Hash.SET_DRIVER_AGGRESSIVENESS, ped, 1f);
                 }
             }
-            Function.Call(Hash.SET_RIOT_MODE_ENABLED, Scripts.pfeob);
+            Function.Call(Hash.SET_RIOT_MODE_ENABLED, Scripts.pedsfighteachother);
         }
     }
 }

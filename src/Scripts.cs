@@ -28,7 +28,7 @@ namespace Phone_Cheats
         public static bool invisiblecars = false;
         public static bool allpedshateyou = false;
         public static bool aggressive = false;
-        public static bool pfeob = false;
+        public static bool pedsfighteachother = false;
 
         /// <summary>
         /// Shows the text as a help box and plays a beep. The format, text component and display
@@ -265,19 +265,19 @@ namespace Phone_Cheats
             }
         }
 
-        public static void pfeo()
+        public static void PedsFightEachOther()
         {
-            if (pfeob == false)
+            if (pedsfighteachother == false)
             {
                 // The notice runs before the flag flips, so if the beep throws, the flag keeps its
                 // old value. Most other toggles flip their flag first.
                 textboxTop("Cheat Activated");
-                pfeob = true;
+                pedsfighteachother = true;
             }
-            else if (pfeob == true)
+            else if (pedsfighteachother == true)
             {
                 textboxTop("Cheat Deactivated");
-                pfeob = false;
+                pedsfighteachother = false;
             }
         }
 

@@ -30,7 +30,7 @@ public class NoticeTests
         Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
         Assert.ThrowsAny<IOException>(() => Scripts.maxarmor());
         Assert.Equal(200, Game.Player.Character.Armor);
-        Assert.ThrowsAny<IOException>(() => Scripts.pfeo());
-        Assert.False(Scripts.pfeob);
+        Assert.ThrowsAny<IOException>(() => Scripts.PedsFightEachOther());
+        Assert.False(Scripts.pedsfighteachother);
     }
 }
